@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using RandomMap;
 
 public partial class RMScript : RandomMap
 {
