@@ -69,7 +69,7 @@ public partial class RMScript : RandomMap {
             // Created inactive. The spawn trigger fires it after each deploy, so new units head to
             // strTargetLoc.
             moveTriggerID = CreateTrigger(strUniqueParam + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID, spawnArmyID, strTargetLoc, "true");
+            TriggerEffect_ArmyMove(playerID, spawnArmyID, strTargetLoc, "true", loopTriggerID);
         }
 
         spawnTriggerID = CreateTrigger(strUniqueParam + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);

@@ -213,7 +213,7 @@ public partial class RMScript : RandomMap
             area.SetWarnFailure(false);
             area.SetQuest(true);
             area.Build();
-            this.SetQuestTargetPlaceAtCenter("Player" + i, true);
+            this.SetQuestTargetPlaceAtCenter("Player" + (temp - 1), true);
         }
     }
     /// <summary>
