@@ -27,7 +27,6 @@ static class Program
         new RMScript().Main();
         MapState map = RandomMap.Map;
 
-        Console.WriteLine("Status: " + map.StatusText);
         foreach (string line in map.Log)
             Console.WriteLine("Log: " + line);
         if (map.Terrain != null)
@@ -48,6 +47,7 @@ static class Program
             foreach (TriggerItem effect in trigger.Effects)
                 Console.WriteLine("    do " + effect);
         }
+        Console.WriteLine("Status: " + map.StatusText);
         return 0;
     }
 
