@@ -487,7 +487,8 @@ public partial class RMScript : RandomMap {
                         if (i != nTotalWaveCount) {
                             lastMilestoneTriggerID = milestoneTriggerID;
                         }
-                    } else if (lastMilestoneTriggerID > 0 && nCounter == 5) {
+                    } else if (lastMilestoneTriggerID > 0) {
+                        // The wave after a milestone fires it: 5 fires 4, 11 fires 10, and so on.
                         // Point effects back at this wave's trigger. The bonus trigger created
                         // above is still current, and without the switch the fire-event would be
                         // added to that trigger instead.

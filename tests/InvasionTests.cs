@@ -111,8 +111,9 @@ public class InvasionTests
         Assert.All(milestones.Values, t => Assert.False(t.Active));
         Assert.Equal(new[] { "21000" }, milestones[14].Do("InvasionAwardPoints"));
         Assert.Equal(new[] { "30000" }, milestones[10].Do("InvasionAwardPoints"));
-        foreach (int wave in new[] { 5, 15, 25 })
+        foreach (int wave in new[] { 5, 11, 15, 21, 25 })
             Assert.Equal(new[] { milestones[wave - 1].Id.ToString() }, map.T("UtilsIM_INVASION_WAVE_" + wave).Do("FireEvent"));
+        Assert.DoesNotContain(milestones[30].Id.ToString(), map.Do("FireEvent"));
     }
 
     [Theory]
