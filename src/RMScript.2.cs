@@ -495,8 +495,6 @@ public partial class RMScript : RandomMap {
                         SwitchToTrigger(nWaveTriggerID);
                         TriggerEffect_FireEvent(lastMilestoneTriggerID);
                         lastMilestoneTriggerID = 0;
-                    } else {
-                        lastMilestoneTriggerID = 0;
                     }
                 }
             }
