@@ -152,7 +152,7 @@ public partial class RMScript : RandomMap
             UtilsCT_SetDPSPopCheckToggle(0.1f, infantry, m_EnemyPlayerID, m_CoopPlayerID, 160);
             UtilsCT_SetDPSPopCheckToggle(0.2f, infantry, m_EnemyPlayerID, m_CoopPlayerID, 170);
         }
-        else if (m_Tier > 1)
+        else if (m_Tier > 2)
         {
             // difficulty 3
             UtilsCT_SetDPSPopCheckToggle(0.1f, infantry, m_EnemyPlayerID, m_HumanPlayerID, 30);
@@ -214,7 +214,7 @@ public partial class RMScript : RandomMap
             UtilsCT_SetDPSPopCheckToggle(0.1f, archers, m_EnemyPlayerID, m_CoopPlayerID, 160, false);
             UtilsCT_SetDPSPopCheckToggle(0.2f, archers, m_EnemyPlayerID, m_CoopPlayerID, 170, false);
         }
-        else if (m_Tier > 1)
+        else if (m_Tier > 2)
         {
             // difficulty 3
             UtilsCT_SetDPSPopCheckToggle(0.1f, archers, m_EnemyPlayerID, m_HumanPlayerID, 30, false);

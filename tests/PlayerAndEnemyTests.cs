@@ -133,6 +133,7 @@ public class PlayerAndEnemyTests
 
     [Theory]
     [InlineData(0, "30 40 50 60 70 120 150 170", "0.05 0.05 0.05 0.05 0.1 0.1 0.1 0.2")]
+    [InlineData(1, "30 40 50 60 70 120 150 170", "0.05 0.05 0.05 0.05 0.1 0.1 0.1 0.2")]
     [InlineData(2, "30 40 50 120 150 170", "0.1 0.1 0.1 0.1 0.1 0.2")]
     [InlineData(3, "80 90 100 110 120 130 140 150 160 170", "0.1 0.1 0.1 0.05 0.05 0.05 0.05 0.1 0.1 0.2")]
     public void EnemyDPSStepsFollowEachPlayersPopulation(int level, string thresholds, string steps)
