@@ -405,8 +405,11 @@ public partial class RMScript : RandomMap {
                 float nInternalWaveDelay = m_InvasionModeStartDelay + ((i - 1) * m_InvasionModeWaveInterval);
 
                 // Each finished cycle shifts later waves by one cycle break: waves 11-20 by one,
-                // waves 21 and up by two. With start 60, interval 30 and break 90, wave 10 is at
-                // 330, wave 11 at 450 and wave 21 at 840.
+                // waves 21-30 by two and waves 31 and up by three. With start 60, interval 30 and
+                // break 90, wave 10 is at 330, wave 11 at 450 and wave 21 at 840.
+                if (i > 30) {
+                    nInternalWaveDelay += m_InvasionModeCycleBreak;
+                }
                 if (i > 20) {
                     nInternalWaveDelay += m_InvasionModeCycleBreak;
                 }

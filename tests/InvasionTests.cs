@@ -95,6 +95,19 @@ public class InvasionTests
     }
 
     [Fact]
+    public void AFourthCycleOfWavesWaitsForItsThirdBreakAsItsSpawnsDo()
+    {
+        RandomMap.NewMap(new Dictionary<string, string>(), 0);
+        new RMScript().UtilsIM_InvasionSetup(1, 4, 7, 3, 0, 4, 60f, 30f, 90f, true, new List<WaveTechSet>());
+        MapState map = RandomMap.Map;
+
+        // UtilsIM_InvasionLand lands cycle 4 at start + (wave - 1) intervals + 3 breaks; its techs follow wave 31 by 5 s.
+        Assert.Equal(60 + 30 * 30 + 3 * 90, map.T("UtilsIM_INVASION_WAVE_31").Timer());
+        Assert.Equal(map.T("UtilsIM_INVASION_WAVE_31").Timer() + 5, map.T("UtilsIM_INVASION_TECH04").Timer());
+        Assert.Equal(map.T("UtilsIM_INVASION_WAVE_40").Timer() + 30, map.Named("UtilsAH_ATTACK_COMPLETE_").First().Timer());
+    }
+
+    [Fact]
     public void WaveBonusesAndMilestonesAwardScaledPoints()
     {
         MapState map = Run("LevelDropDown=2", "LengthDropDown=2", "SettingDropDown=2");
