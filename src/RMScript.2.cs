@@ -80,10 +80,9 @@ public partial class RMScript : RandomMap {
         if (deployArmyID > -1)
             TriggerCondition_ArmyDistanceToPoint(playerID, deployArmyID, strTriggerLoc, "<", 10.0f);
 
-        // Uses "<=": with MaintainCount 5, a unit is still deployed when 5 already exist, so the
-        // count can reach 6.
+        // Uses "<": with MaintainCount 5, deploying stops once 5 exist.
         if (MaintainCount > 0)
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
 
         if (!String.IsNullOrEmpty(strReqQuestVar))
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
