@@ -181,7 +181,7 @@ public partial class RMScript : RandomMap
     }
     void CreatePlayerAreas(Class playerAreaClass, int tiles, bool debug, bool ignoreAI)
     {
-        int temp = 1;
+        int areaNumber = 1;
         // Tile count is converted to a map fraction, and it is used as both minimum and maximum so
         // every player area has the same fixed size.
         float size = AreaTilesToFraction(tiles);
@@ -192,10 +192,10 @@ public partial class RMScript : RandomMap
                 continue;
             if (IsPlayerSpectator(i))
                 continue;
-            // Area names run Player1, Player2 and so on without gaps, because temp only advances
-            // for players that actually get an area.
-            Area area = new Area("Player" + temp);
-            temp += 1;
+            // Area names run Player1, Player2 and so on without gaps, because areaNumber only
+            // advances for players that actually get an area.
+            Area area = new Area("Player" + areaNumber);
+            areaNumber += 1;
             area.SetAsPlayersArea(i);
             area.SetSize(size, size);
             area.AddToClass(playerAreaClass);
@@ -213,7 +213,7 @@ public partial class RMScript : RandomMap
             area.SetWarnFailure(false);
             area.SetQuest(true);
             area.Build();
-            this.SetQuestTargetPlaceAtCenter("Player" + (temp - 1), true);
+            this.SetQuestTargetPlaceAtCenter("Player" + (areaNumber - 1), true);
         }
     }
     /// <summary>

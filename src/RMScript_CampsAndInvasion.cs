@@ -248,9 +248,9 @@ public partial class RMScript : RandomMap {
             m_ScoreAdjustedTier = 2 + nTier + nScoreAdjust;
             if (m_ScoreAdjustedTier < 1) { m_ScoreAdjustedTier = 1; }
 
-            string player1LocString = UtilsAH_ConvertAreaToTriggerString("Quest_Area_E");
-            string player2LocString = UtilsAH_ConvertAreaToTriggerString("Player1");
-            string player3LocString = UtilsAH_ConvertAreaToTriggerString("Player2");
+            string wonderLocString = UtilsAH_ConvertAreaToTriggerString("Quest_Area_E");
+            string humanLocString = UtilsAH_ConvertAreaToTriggerString("Player1");
+            string coopLocString = UtilsAH_ConvertAreaToTriggerString("Player2");
 
             m_InvasionLocPrimary = UtilsAH_ConvertAreaToTriggerString("Quest_Area_E");
 
@@ -265,10 +265,10 @@ public partial class RMScript : RandomMap {
 
             TriggerEffect_QuestVarSet("INVASION_TIER", m_InvasionModeTier);
 
-            TriggerEffect_FlareMinimap(m_InvasionModeHumanID, 10.0f, player1LocString, "true");
-            TriggerEffect_FlareMinimap(m_InvasionModeCoopID, 10.0f, player1LocString, "true");
-            TriggerEffect_FlareMinimap(m_InvasionModeHumanID, 10.0f, player2LocString, "true");
-            TriggerEffect_FlareMinimap(m_InvasionModeCoopID, 10.0f, player3LocString, "true");
+            TriggerEffect_FlareMinimap(m_InvasionModeHumanID, 10.0f, wonderLocString, "true");
+            TriggerEffect_FlareMinimap(m_InvasionModeCoopID, 10.0f, wonderLocString, "true");
+            TriggerEffect_FlareMinimap(m_InvasionModeHumanID, 10.0f, humanLocString, "true");
+            TriggerEffect_FlareMinimap(m_InvasionModeCoopID, 10.0f, coopLocString, "true");
 
             // Ten wave intervals per cycle, plus one break between each pair of cycles. With 3
             // cycles, start 60, interval 30 and break 90: 60 + 900 + 180 = 1140, which is one

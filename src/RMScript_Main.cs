@@ -17,16 +17,16 @@ public override void Main()
 		return;
 	}
 
-	int dim01 = RandomMap.VariableGet("LevelDropDown", 0);
-	int dim02 = RandomMap.VariableGet("LengthDropDown", 0);
-	int dim03 = RandomMap.VariableGet("SettingDropDown", 0);
+	int levelDropDown = RandomMap.VariableGet("LevelDropDown", 0);
+	int lengthDropDown = RandomMap.VariableGet("LengthDropDown", 0);
+	int settingDropDown = RandomMap.VariableGet("SettingDropDown", 0);
 	
 	m_IsDEMO = RandomMap.VariableGet("IsDEMO", false);
 	m_IsNAVAL = RandomMap.VariableGet("IsNAVAL", false);
 	m_IsCHOKE = RandomMap.VariableGet("IsCHOKE", false);
 	m_IsBACKDOOR = RandomMap.VariableGet("IsBACKDOOR", false);
 
-	RandomMap.Info("UI DATA: UIData01:[" + dim01 + "], UIData02:[" + dim02 + "], UIData03:[" + dim03 + "]");
+	RandomMap.Info("UI DATA: UIData01:[" + levelDropDown + "], UIData02:[" + lengthDropDown + "], UIData03:[" + settingDropDown + "]");
 	RandomMap.Info("MAP DATA: scenarioFile:[" + scenarioFile + "], m_IsDEMO:[" + m_IsDEMO + "], m_IsNAVAL:[" + m_IsNAVAL + "], m_IsCHOKE:[" + m_IsCHOKE + "], m_IsBACKDOOR:[" + m_IsBACKDOOR + "]");
 
 	UtilsCH_ReplaceUnitToMatchPlayerCiv("Gr_Bldg_GuardTower", m_HumanPlayerID);
@@ -53,11 +53,11 @@ public override void Main()
 
 	// WAVE / DIFFICULTY DATA
 
-	m_Tier = dim01 + 1;
+	m_Tier = levelDropDown + 1;
 	// LengthDropDown picks how many ten-wave cycles run: 0 gives one, 2 gives three. Cycle two
 	// uses wave numbers 11 to 20 and cycle three uses 21 to 30, so every GetWaveStartTime call
 	// with a number above 10 sits behind an m_MaxCycles check.
-	m_MaxCycles = dim02 + 1;
+	m_MaxCycles = lengthDropDown + 1;
 
 	// The pause between cycles shrinks as the tier rises: tier 4 or 5 gets 30 s, tier 3 gets 60 s,
 	// and tiers 1 and 2 get 90 s.
@@ -67,7 +67,7 @@ public override void Main()
 
 
 	// IM: Difficulty rankings are calculated by adding m_ScoreAdjust to adjust the final difficulty by -3 to +3.
-	switch (dim03)
+	switch (settingDropDown)
     {
         // The dropdown index maps onto a score offset from -3 to +3. Indices 3 and 6 give the same
         // offsets as 1 and 2, so index order is not the same as difficulty order.
@@ -118,7 +118,7 @@ public override void Main()
 	// The enemy player slot moves by the level index, so level 0 keeps the base id and level 2
 	// uses base + 2. This runs before the log, before InvasionSetup and before every spawn call,
 	// because all of them read m_EnemyPlayerID.
-	m_EnemyPlayerID += dim01;
+	m_EnemyPlayerID += levelDropDown;
 	
 	// IM: This gets the full time of the map in minutes.
 	float f_NumMinutes = (m_StartDelay + (m_MaxCycles * 10 * m_WaveInterval) + ((m_MaxCycles - 1)*m_CycleBreak)) / 60f;

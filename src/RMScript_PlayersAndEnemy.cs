@@ -5,11 +5,10 @@ public partial class RMScript : RandomMap
 {
     void SetupAlly()
     {
-        // Despite the name, this list is passed to UtilsCT_SetTechActive for the ally player.
-        List<string> techToRemove = new List<string>();
-        techToRemove.Add("TechArmorWall1");
-        techToRemove.Add("TechArmorWall2");
-        UtilsCT_SetTechActive(techToRemove, m_AllyPlayerID, "ALLY_SET_WALLTECH", 0.0f);
+        List<string> wallTechs = new List<string>();
+        wallTechs.Add("TechArmorWall1");
+        wallTechs.Add("TechArmorWall2");
+        UtilsCT_SetTechActive(wallTechs, m_AllyPlayerID, "ALLY_SET_WALLTECH", 0.0f);
     }
 
     void SetupPlayers()
@@ -62,14 +61,14 @@ public partial class RMScript : RandomMap
         UtilsCT_GrantResources(m_HumanPlayerID, costMod, costMod, costMod, popMod, 0.0f);
         UtilsCT_GrantResources(m_CoopPlayerID, costMod, costMod, costMod, popMod, 0.0f);
 
-        List<string> forbiddenWonderSuffixes = new List<string>();
-        forbiddenWonderSuffixes.Add("Mn_Bldg_Wonder");
-        forbiddenWonderSuffixes.Add("Mn_Bldg_Wonder2");
-        forbiddenWonderSuffixes.Add("Mn_Bldg_Wonder3");
+        List<string> wonderUnits = new List<string>();
+        wonderUnits.Add("Mn_Bldg_Wonder");
+        wonderUnits.Add("Mn_Bldg_Wonder2");
+        wonderUnits.Add("Mn_Bldg_Wonder3");
 
         // Only the human player's wonder build times change; the co-op player is not passed to
         // this call.
-        UtilsCT_ModifyUnitBuildTime(m_HumanPlayerID, forbiddenWonderSuffixes, 555.0f);
+        UtilsCT_ModifyUnitBuildTime(m_HumanPlayerID, wonderUnits, 555.0f);
 
         UtilsCH_FullTechUnlock(m_HumanPlayerID, 4, false);
         UtilsCH_FullTechUnlock(m_CoopPlayerID, 4, false);
@@ -282,23 +281,23 @@ public partial class RMScript : RandomMap
 
         // The list always holds the rolled power unit plus the ballista, so the counts below scale
         // whichever power unit was chosen.
-        List<string> unitsVeryStrongVsElephants = new List<string>();
-        unitsVeryStrongVsElephants.Add(m_PowerUnit);
-        unitsVeryStrongVsElephants.Add("Gr_Sie_Ballista");
+        List<string> unitsBuffedVsPalintonons = new List<string>();
+        unitsBuffedVsPalintonons.Add(m_PowerUnit);
+        unitsBuffedVsPalintonons.Add("Gr_Sie_Ballista");
 
-        string palintonTech1 = UtilsCH_GetCivPalintonon(m_HumanPlayerID);
+        string humanPalintonon = UtilsCH_GetCivPalintonon(m_HumanPlayerID);
         // Each threshold applies its own call, so the buffs stack. With 30 or more of the unit
         // returned for that human player, the enemy units gain 300 + 600 + 600 = 1500 health.
-        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, 300.0f, 0.0f, m_HumanPlayerID, palintonTech1, ">=", 10);
-        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, 600.0f, 0.0f, m_HumanPlayerID, palintonTech1, ">=", 20);
-        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, 600.0f, 0.0f, m_HumanPlayerID, palintonTech1, ">=", 30);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsBuffedVsPalintonons, 300.0f, 0.0f, m_HumanPlayerID, humanPalintonon, ">=", 10);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsBuffedVsPalintonons, 600.0f, 0.0f, m_HumanPlayerID, humanPalintonon, ">=", 20);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsBuffedVsPalintonons, 600.0f, 0.0f, m_HumanPlayerID, humanPalintonon, ">=", 30);
 
         // The same stacking thresholds are keyed separately to the co-op player's count, so both
         // players' counts can each add to the buff.
-        string palintonTech2 = UtilsCH_GetCivPalintonon(m_CoopPlayerID);
-        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, 300.0f, 0.0f, m_CoopPlayerID, palintonTech2, ">=", 10);
-        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, 600.0f, 0.0f, m_CoopPlayerID, palintonTech2, ">=", 20);
-        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, 600.0f, 0.0f, m_CoopPlayerID, palintonTech2, ">=", 30);
+        string coopPalintonon = UtilsCH_GetCivPalintonon(m_CoopPlayerID);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsBuffedVsPalintonons, 300.0f, 0.0f, m_CoopPlayerID, coopPalintonon, ">=", 10);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsBuffedVsPalintonons, 600.0f, 0.0f, m_CoopPlayerID, coopPalintonon, ">=", 20);
+        UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsBuffedVsPalintonons, 600.0f, 0.0f, m_CoopPlayerID, coopPalintonon, ">=", 30);
         
     }
 
@@ -354,15 +353,15 @@ public partial class RMScript : RandomMap
         // 4 adds 400 and tier 5 adds 500. Hoplite, hippikon and gastrophes rolls get nothing here.
         if (m_Tier > 2)
         {
-            List<string> unitsVeryStrongVsElephants = new List<string>();
-            unitsVeryStrongVsElephants.Add("Gr_Inf_Phalanx_C");
-            unitsVeryStrongVsElephants.Add("Eg_Cav_NomadCav_C");
-            unitsVeryStrongVsElephants.Add("Eg_Inf_NomadInf_C");
-            unitsVeryStrongVsElephants.Add("Eg_Arc_NomadArc_C");
-            unitsVeryStrongVsElephants.Add("Eg_Inf_Khopesh_C");
+            List<string> specialUnitsToBuff = new List<string>();
+            specialUnitsToBuff.Add("Gr_Inf_Phalanx_C");
+            specialUnitsToBuff.Add("Eg_Cav_NomadCav_C");
+            specialUnitsToBuff.Add("Eg_Inf_NomadInf_C");
+            specialUnitsToBuff.Add("Eg_Arc_NomadArc_C");
+            specialUnitsToBuff.Add("Eg_Inf_Khopesh_C");
 
             float calcHealthBuff = (100.0f * (float)m_Tier);
-            UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, unitsVeryStrongVsElephants, calcHealthBuff, 0.0f);
+            UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, specialUnitsToBuff, calcHealthBuff, 0.0f);
         }
     }
 
