@@ -77,10 +77,7 @@ public partial class RMScript : RandomMap
             Area area = FindArea(areaName);
             if (area == null)
                 continue;
-            int team = ExternObjGetTeam(i);
-            if (team < 0)
-                continue;
-            int playerID = team;
+            int playerID = ExternObjGetTeam(i);
             if (playerID < 0)
                 continue;
             string data = ExternObjGetData(i);

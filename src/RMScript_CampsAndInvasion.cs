@@ -260,7 +260,7 @@ public partial class RMScript : RandomMap {
             if (m_InvasionModeUseScore) {
                 // Kill points start at 0. Each wave trigger raises them to i * m_ScoreAdjustedTier
                 // * m_ScoreBaseKillValue.
-                TriggerEffect_InvasionSetPointsPerKill(00);
+                TriggerEffect_InvasionSetPointsPerKill(0);
             }
 
             TriggerEffect_QuestVarSet("INVASION_TIER", m_InvasionModeTier);

@@ -112,7 +112,7 @@ public partial class RMScript : RandomMap
             // Tier 4 gives 200 extra health to the advanced unit and tier 5 gives 400.
             if (m_Tier > 3)
             {
-                float buffHealth = (200.0f * (float)(m_Tier - 3));
+                float buffHealth = 200.0f * (m_Tier - 3);
                 UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Gr_Inf_Pezhetairoi_C", buffHealth, 0.0f);
             }
 
@@ -234,7 +234,7 @@ public partial class RMScript : RandomMap
 
             // Scales from tier 1. At tier 1 the buff is 0; at tier 5 it is 400 * 4 = 1600 extra
             // health.
-            float calcHealthBuff = (400.0f * (float)(m_Tier - 1));
+            float calcHealthBuff = 400.0f * (m_Tier - 1);
             UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Gr_Inf_Somatophylaz_C", calcHealthBuff, 0.0f);
             UtilsCT_ModifyUnitSpeed(m_EnemyPlayerID, "Gr_Inf_Somatophylaz_C", 2.0f);
         }
@@ -251,7 +251,7 @@ public partial class RMScript : RandomMap
             if (m_Tier > 3)
             {
                 // Only runs from tier 4, so tier 4 gives 400 * 2 = 800 and tier 5 gives 1200.
-                float calcHealthBuff = (400.0f * (float)(m_Tier - 2));
+                float calcHealthBuff = 400.0f * (m_Tier - 2);
                 UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Gr_Cav_Hetairoi_C", calcHealthBuff, 0.0f);
             }
         }
@@ -260,7 +260,7 @@ public partial class RMScript : RandomMap
             m_PowerUnit = "Eg_Cav_EliteElephant_C";
             if (m_Tier > 3)
             {
-                float calcHealthBuff = (400.0f * (float)(m_Tier - 2));
+                float calcHealthBuff = 400.0f * (m_Tier - 2);
                 UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Eg_Cav_EliteElephant_C", calcHealthBuff, 0.0f);
             }
         }
@@ -274,7 +274,7 @@ public partial class RMScript : RandomMap
             }
             else if (m_Tier > 3)
             {
-                float calcHealthBuff = (400.0f * (float)(m_Tier - 3));
+                float calcHealthBuff = 400.0f * (m_Tier - 3);
                 UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Eg_Cav_WarElephant", calcHealthBuff, 0.0f);
             }
         }
@@ -360,7 +360,7 @@ public partial class RMScript : RandomMap
             specialUnitsToBuff.Add("Eg_Arc_NomadArc_C");
             specialUnitsToBuff.Add("Eg_Inf_Khopesh_C");
 
-            float calcHealthBuff = (100.0f * (float)m_Tier);
+            float calcHealthBuff = 100.0f * m_Tier;
             UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, specialUnitsToBuff, calcHealthBuff, 0.0f);
         }
     }
