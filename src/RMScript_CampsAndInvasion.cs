@@ -87,7 +87,7 @@ public partial class RMScript : RandomMap {
         if (!String.IsNullOrEmpty(strReqQuestVar))
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         // Every spawn and wave trigger requires ATTACK_COMPLETE to be 0, so nothing new is
         // produced once it is set. The population check pauses this camp while the enemy holds 180
         // or more.
@@ -203,7 +203,7 @@ public partial class RMScript : RandomMap {
         if (!String.IsNullOrEmpty(strReqQuestVar))
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID, spawnArmyID, strDeployUnit, strTriggerLoc, 1, strImmediate);
